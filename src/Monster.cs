@@ -27,9 +27,9 @@ namespace PuzzleSlash
         private int attack;
         private int magic;
 
-        private int timerMelee;
+        private double timerMelee;
         private int timerMelee2;
-        private int timerRanged;
+        private double timerRanged;
         private int timerRanged2;
 
         private float multiplier;
@@ -90,8 +90,8 @@ namespace PuzzleSlash
 
             if (baited)
             {
-                timerMelee += gameTime.ElapsedGameTime.Milliseconds;
-                timerRanged += gameTime.ElapsedGameTime.Milliseconds;
+                timerMelee += gameTime.ElapsedGameTime.TotalMilliseconds;
+                timerRanged += gameTime.ElapsedGameTime.TotalMilliseconds;
 
                 // Stops advancing while overlapping the player so the two rectangles do not pass
                 // through each other.

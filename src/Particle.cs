@@ -22,7 +22,8 @@ namespace PuzzleSlash
             DARK
         }
 
-        private System.Random rnd;
+        // One source for all particles, so a burst made in the same instant still varies.
+        private static System.Random rnd = new Random();
 
         private type part;
         private Vector2 position;
@@ -47,10 +48,6 @@ namespace PuzzleSlash
             this.colour = colour;
             this.dot = dot;
             this.direction = direction;
-
-            // A fresh Random per particle is seeded from the clock, so particles made in the same
-            // instant can get the same frame.
-            rnd = new Random();
 
             // Only SLASH and BLOOD choose a sprite frame; other types keep frame 0,0.
             switch (part)

@@ -36,8 +36,8 @@ namespace PuzzleSlash
 
         bool colRight = false;
 
-        int timer;
-        int shieldTimer;
+        double timer;
+        double shieldTimer;
 
         List<Item> itemList = new List<Item>();
 
@@ -58,7 +58,7 @@ namespace PuzzleSlash
         public void Update(KeyboardState keyboard, KeyboardState keyboardPrev, MouseState mouse, MouseState mousePrev, GameTime gameTime, List<Monster> monsterList)
         {
             //Equipment/Updates
-            shieldTimer += gameTime.ElapsedGameTime.Milliseconds;
+            shieldTimer += gameTime.ElapsedGameTime.TotalMilliseconds;
 
             // Every 3 seconds the shield loses a quarter, rounded down: 10 becomes 7, and 1
             // becomes 0.
@@ -142,7 +142,7 @@ namespace PuzzleSlash
                 LevelUp();
             }
 
-            timer += gameTime.ElapsedGameTime.Milliseconds;
+            timer += gameTime.ElapsedGameTime.TotalMilliseconds;
             // Every 5 seconds magic regains 1 plus half magic power, truncated, capped at
             // magicMax.
             if (timer > 5000)
@@ -352,7 +352,7 @@ namespace PuzzleSlash
             set { frameY = value; }
         }
 
-        public int ShieldTimer
+        public double ShieldTimer
         {
             get { return shieldTimer; }
             set { shieldTimer = value; }

@@ -24,7 +24,7 @@ namespace PuzzleSlash
         /// <summary>
         /// Starts at -30000 ms so the phase begins at -1 radian.
         /// </summary>
-        int timer = -30000;
+        double timer = -30000;
 
         public World()
         {
@@ -33,7 +33,7 @@ namespace PuzzleSlash
 
         public void Update(GameTime gameTime)
         {
-            timer += gameTime.ElapsedGameTime.Milliseconds;
+            timer += gameTime.ElapsedGameTime.TotalMilliseconds;
             // One radian per 30 seconds, so a full cycle takes about 188 seconds.
             lerp = (float)timer / 30000;
 
