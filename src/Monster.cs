@@ -28,9 +28,9 @@ namespace PuzzleSlash
         private int magic;
 
         private double timerMelee;
-        private int timerMelee2;
+        private int meleeDelay;
         private double timerRanged;
-        private int timerRanged2;
+        private int rangedDelay;
 
         private float multiplier;
         private float timerMultiplier;
@@ -113,22 +113,22 @@ namespace PuzzleSlash
 
                 // Both timers start at zero, so the first melee hit and first shot happen on the
                 // first eligible frame, then wait one to three times timerMultiplier.
-                if (timerMelee > timerMelee2 && canStrike)
+                if (timerMelee > meleeDelay && canStrike)
                 {
                     manager.ParticleList.Add(new Particle(Particle.type.SLASH, new Vector2(x - 8 - manager.rnd.Next(1, 3), -2), Vector2.Zero, 10, 1f, Color.White, false, -1));
                     player.RemoveHealth(attack);
                     // Delay is timerMultiplier plus up to twice it, so level 2 waits 8000 to about
                     // 24000 ms between hits.
-                    timerMelee2 = (int)(timerMultiplier + manager.rnd.Next(0, (int)timerMultiplier * 2));
+                    meleeDelay = (int)(timerMultiplier + manager.rnd.Next(0, (int)timerMultiplier * 2));
                     timerMelee = 0;
 
                     manager.AddBlood(player);
                 }
 
-                if (timerRanged > timerRanged2)
+                if (timerRanged > rangedDelay)
                 {
                     manager.ProjectileList.Add(new Projectile((x) - manager.rnd.Next(3) - 4, manager.rnd.Next(-2, 2), 0.6f, 100, magic, 5, manager.ParticleList, -1, false));
-                    timerRanged2 = (int)(timerMultiplier + manager.rnd.Next(0, (int)timerMultiplier * 2));
+                    rangedDelay = (int)(timerMultiplier + manager.rnd.Next(0, (int)timerMultiplier * 2));
                     timerRanged = 0;
                 }
             }
