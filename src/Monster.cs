@@ -55,10 +55,10 @@ namespace PuzzleSlash
 
             // Stats scale with the square of level: level 2 gives 1 + 4 * 0.12 = 1.48, so health
             // (int)(5 * 1.48) = 7 and xp 14.
-            multiplier = (1 + (level * level) * 0.12f);
+            multiplier = 1 + (level * level) * 0.12f;
             // Base attack delay shrinks as level rises: level 2 gives 8000, level 4 gives 4000.
             // Level 0 divides by zero and yields infinity, so level must be at least 1.
-            timerMultiplier = 8000f / ((level) * 0.5f);
+            timerMultiplier = 8000f / (level * 0.5f);
 
             health = (int)(5 * multiplier);
             healthMax = health;
@@ -95,7 +95,7 @@ namespace PuzzleSlash
 
                 // Stops advancing while overlapping the player so the two rectangles do not pass
                 // through each other.
-                if (!(CollisionRect.Intersects(player.CollisionRect)))
+                if (!CollisionRect.Intersects(player.CollisionRect))
                 {
                     if (player.Position < x)
                         x -= speed;
@@ -127,7 +127,7 @@ namespace PuzzleSlash
 
                 if (timerRanged > rangedDelay)
                 {
-                    manager.ProjectileList.Add(new Projectile((x) - manager.rnd.Next(3) - 4, manager.rnd.Next(-2, 2), 0.6f, 100, magic, 5, manager.ParticleList, -1, false));
+                    manager.ProjectileList.Add(new Projectile(x - manager.rnd.Next(3) - 4, manager.rnd.Next(-2, 2), 0.6f, 100, magic, 5, manager.ParticleList, -1, false));
                     rangedDelay = (int)(timerMultiplier + manager.rnd.Next(0, (int)timerMultiplier * 2));
                     timerRanged = 0;
                 }
@@ -160,8 +160,7 @@ namespace PuzzleSlash
         /// </summary>
         public float Distance(Player player)
         {
-            float x = player.Position - this.x;
-            return x;
+            return player.Position - x;
         }
 
         #region Image

@@ -148,7 +148,7 @@ namespace PuzzleSlash
             if (timer > 5000)
             {
                 timer = 0;
-                magic += (int)((1) + (magicPower * 0.5f));
+                magic += (int)(1 + magicPower * 0.5f);
                 if (magic > magicMax)
                     magic = magicMax;
             }
