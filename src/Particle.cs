@@ -23,18 +23,18 @@ namespace PuzzleSlash
         }
 
         // One source for all particles, so a burst made in the same instant still varies.
-        private static System.Random rnd = new Random();
+        private static Random rnd = new Random();
 
         private type part;
         private Vector2 position;
-        private Vector2 velocity = new Vector2(0, 0);
-        private Vector2 gravity = new Vector2(0, 0);
+        private Vector2 velocity = Vector2.Zero;
+        private Vector2 gravity = Vector2.Zero;
 
         private float size;
         private int life;
         private Color colour;
         private bool dot = true;
-        private Point frame = new Point(0, 0);
+        private Point frame = Point.Zero;
 
         private int direction = 1;
 
